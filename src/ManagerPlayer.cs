@@ -33,7 +33,7 @@ public class ManagerPlayer : MonoBehaviour
     /// One wanted set per chapter, matched by exact object name; an item counts only if its name
     /// equals one of these strings exactly.
     /// </summary>
-    private string[] starArray1 = { "w10001_Bang", "w10001_Bottoms", "w10001_Coat", "w10001_FaceWings", "w10001__Handheld", "w10001_Shirt", "w10001_Shoes", "w10001_Socks" };
+    private string[] starArray1 = { "w10001_Bang", "w10001_Bottoms", "w10001_Coat", "w10001_FaceWings", "w10001_Handheld", "w10001_Shirt", "w10001_Shoes", "w10001_Socks" };
     private string[] starArray2 = { "w10002_Bang", "w10002_Bottoms", "w10002_Coat", "w10002_Hat", "w10002_Handheld", "w10002_Shirt", "w10002_Shoes", "w10002_Socks" };
     /// <summary>
     /// Chapter 3 lists an item from the chapter 1 set, so that object counts toward both chapters.
