@@ -103,13 +103,20 @@ public abstract class Play
     }
 
     /// <summary>
+    /// The garment objects on Woman, in scene order.
+    /// </summary>
+    IEnumerable<GameObject> Garments()
+    {
+        Transform woman = Program.Find(root, "Woman").transform;
+        return Enumerable.Range(0, woman.childCount).Select(i => woman.GetChild(i).gameObject).Where(garment => garment.name != "ToyLayer_1");
+    }
+
+    /// <summary>
     /// The garments on Woman that are worn now.
     /// </summary>
     protected string[] Worn()
     {
-        Transform woman = Program.Find(root, "Woman").transform;
-        return Enumerable.Range(0, woman.childCount).Select(woman.GetChild)
-            .Where(garment => garment.name != "ToyLayer_1" && garment.gameObject.activeSelf).Select(garment => garment.name).ToArray();
+        return Garments().Where(garment => garment.activeSelf).Select(garment => garment.name).ToArray();
     }
 
     /// <summary>
@@ -117,15 +124,11 @@ public abstract class Play
     /// </summary>
     protected int Grade(int chapter, IEnumerable<string> garments)
     {
-        Transform woman = Program.Find(root, "Woman").transform;
-        for (int i = 0; i < woman.childCount; i++)
+        foreach (GameObject garment in Garments())
         {
-            if (woman.GetChild(i).name != "ToyLayer_1")
-            {
-                woman.GetChild(i).gameObject.SetActive(garments.Contains(woman.GetChild(i).name));
-            }
+            garment.SetActive(garments.Contains(garment.name));
         }
-        woman.GetComponent<ManagerPlayer>().StartGrade();
+        Program.Find(root, "Woman").GetComponent<ManagerPlayer>().StartGrade();
         ManagerMonologue managerMonologue = Program.Find(root, "Ui002").GetComponent<ManagerMonologue>();
         return (int)typeof(ManagerMonologue).GetField("chapter" + chapter + "StarCountNew").GetValue(managerMonologue);
     }
