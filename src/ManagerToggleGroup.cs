@@ -47,6 +47,28 @@ public class ManagerToggleGroup : MonoBehaviour {
         necklaceGameObject = transform.FindChild("Necklace").gameObject;
         handheldGameObject = transform.FindChild("Handheld").gameObject;
 
+        // The lists are static, so a second load in the same session starts them empty again.
+        ManagerHair.hairList.Clear();
+        ManagerHair.hairIconList.Clear();
+        ManagerMakeup.makeupList.Clear();
+        ManagerMakeup.makeupIconList.Clear();
+        ManagerCoat.coatList.Clear();
+        ManagerCoat.coatIconList.Clear();
+        ManagerShirt.shirtList.Clear();
+        ManagerShirt.shirtIconList.Clear();
+        ManagerBottoms.bottomsList.Clear();
+        ManagerBottoms.bottomsIconList.Clear();
+        ManagerSocks.socksList.Clear();
+        ManagerSocks.socksIconList.Clear();
+        ManagerShoes.shoesList.Clear();
+        ManagerShoes.shoesIconList.Clear();
+        ManagerHat.hatList.Clear();
+        ManagerHat.hatIconList.Clear();
+        ManagerNecklace.necklaceList.Clear();
+        ManagerNecklace.necklaceIconList.Clear();
+        ManagerHandheld.handheldList.Clear();
+        ManagerHandheld.handheldIconList.Clear();
+
         // Rows whose Sort matches none of the branches are skipped without notice. Row order
         // within a category is kept in that category's list.
         foreach (JsonData item in json)
@@ -85,8 +107,6 @@ public class ManagerToggleGroup : MonoBehaviour {
                 tempHair.hairBefore = hairBeforeString;
                 tempHair.hairBehind = hairBehindString;
 
-                // The lists are static and Add never clears them, so running Start a second time
-                // in the same session would add every row again.
                 ManagerHair.hairList.Add(tempHair);
             }
             else if(sort1== "FaceWings")

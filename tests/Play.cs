@@ -1,8 +1,6 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using LitJson;
 using UnityEngine;
 using Xunit;
@@ -33,17 +31,10 @@ public abstract class Play
     }
 
     /// <summary>
-    /// A new scene on the PlayerPrefs as they are, after emptying the game's static catalogs.
+    /// A new scene on the PlayerPrefs as they are, as a second load in the same session.
     /// </summary>
     protected void Restart()
     {
-        foreach (Type type in typeof(ManagerPlayer).Assembly.GetTypes())
-        {
-            foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Static))
-            {
-                (field.GetValue(null) as IList)?.Clear();
-            }
-        }
         Engine.NewScene();
         root = Program.BuildScene();
         Engine.Step(Program.frameTime);
