@@ -41,27 +41,27 @@ public class ShirtIcon : MonoBehaviour {
 		}
 
 		// Starts true and turns false if any coat, shirt or bottoms object is active.
-		bool isSpecial01 = true;
+		bool basic = true;
 		for (int i = 0; i < managerPlayer.coatList.Count; i++) {
 			if (managerPlayer.coatList[i].activeSelf) {
-				isSpecial01 = false;
+				basic = false;
 			}
 		}
 		
 		for (int i = 0; i < managerPlayer.shirtList.Count; i++) {
 			if (managerPlayer.shirtList[i].activeSelf) {
-				isSpecial01 = false;
+				basic = false;
 			}
 		}
 
 		for (int i = 0; i < managerPlayer.bottomsList.Count; i++) {
 			if (managerPlayer.bottomsList[i].activeSelf) {
-				isSpecial01 = false;
+				basic = false;
 			}
 		}
 		// With no coat, shirt or bottoms showing, pajamas replace bra and briefs; otherwise the
 		// underwear shows and pajamas hide.
-		if (isSpecial01) {
+		if (basic) {
 			managerPlayer.bra.SetActive(false);
 			managerPlayer.briefs.SetActive(false);
 			managerPlayer.pajamas.SetActive(true);
