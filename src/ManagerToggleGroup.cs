@@ -74,11 +74,11 @@ public class ManagerToggleGroup : MonoBehaviour {
         foreach (JsonData item in json)
         {
             JsonData sort = item["Sort"];
-            string sort1 = sort.ToString();
+            string sortString = sort.ToString();
 
             // Hair rows need Bang, HairBefore and HairBehind instead of the Resource column that
             // every other category reads.
-            if (sort1 == "Hair")
+            if (sortString == "Hair")
             {
                 Hair tempHair = new Hair();
 
@@ -100,7 +100,7 @@ public class ManagerToggleGroup : MonoBehaviour {
 
                 tempHair.no = noInt;
                 tempHair.name = nameString;
-                tempHair.sort = sort1;
+                tempHair.sort = sortString;
                 tempHair.icon = iconString;
                 tempHair.isAnim = isAnimInt;
                 tempHair.bang = bangString;
@@ -109,7 +109,7 @@ public class ManagerToggleGroup : MonoBehaviour {
 
                 ManagerHair.hairList.Add(tempHair);
             }
-            else if(sort1== "FaceWings")
+            else if(sortString== "FaceWings")
             {
                 Makeup tempMakeup = new Makeup();
 
@@ -127,14 +127,14 @@ public class ManagerToggleGroup : MonoBehaviour {
 
                 tempMakeup.no = noInt;
                 tempMakeup.name = nameString;
-                tempMakeup.sort = sort1;
+                tempMakeup.sort = sortString;
                 tempMakeup.icon = iconString;
                 tempMakeup.isAnim = isAnimInt;
                 tempMakeup.resource = resourceString;
 
                 ManagerMakeup.makeupList.Add(tempMakeup);
             }
-            else if (sort1 == "Coat")
+            else if (sortString == "Coat")
             {
                 Coat tempCoat = new Coat();
 
@@ -152,14 +152,14 @@ public class ManagerToggleGroup : MonoBehaviour {
 
                 tempCoat.no = noInt;
                 tempCoat.name = nameString;
-                tempCoat.sort = sort1;
+                tempCoat.sort = sortString;
                 tempCoat.icon = iconString;
                 tempCoat.isAnim = isAnimInt;
                 tempCoat.resource = resourceString;
 
                 ManagerCoat.coatList.Add(tempCoat);
             }
-            else if (sort1 == "Shirt")
+            else if (sortString == "Shirt")
             {
                 Shirt tempShirt = new Shirt();
 
@@ -177,14 +177,14 @@ public class ManagerToggleGroup : MonoBehaviour {
 
                 tempShirt.no = noInt;
                 tempShirt.name = nameString;
-                tempShirt.sort = sort1;
+                tempShirt.sort = sortString;
                 tempShirt.icon = iconString;
                 tempShirt.isAnim = isAnimInt;
                 tempShirt.resource = resourceString;
 
                 ManagerShirt.shirtList.Add(tempShirt);
             }
-            else if (sort1 == "Bottoms")
+            else if (sortString == "Bottoms")
             {
                 Bottoms tempBottoms = new Bottoms();
 
@@ -202,14 +202,14 @@ public class ManagerToggleGroup : MonoBehaviour {
 
                 tempBottoms.no = noInt;
                 tempBottoms.name = nameString;
-                tempBottoms.sort = sort1;
+                tempBottoms.sort = sortString;
                 tempBottoms.icon = iconString;
                 tempBottoms.isAnim = isAnimInt;
                 tempBottoms.resource = resourceString;
 
                 ManagerBottoms.bottomsList.Add(tempBottoms);
             }
-            else if (sort1 == "Socks")
+            else if (sortString == "Socks")
             {
                 Socks tempSocks = new Socks();
 
@@ -227,14 +227,14 @@ public class ManagerToggleGroup : MonoBehaviour {
 
                 tempSocks.no = noInt;
                 tempSocks.name = nameString;
-                tempSocks.sort = sort1;
+                tempSocks.sort = sortString;
                 tempSocks.icon = iconString;
                 tempSocks.isAnim = isAnimInt;
                 tempSocks.resource = resourceString;
 
                 ManagerSocks.socksList.Add(tempSocks);
             }
-            else if (sort1 == "Shoes")
+            else if (sortString == "Shoes")
             {
                 Shoes tempShoes = new Shoes();
 
@@ -252,14 +252,14 @@ public class ManagerToggleGroup : MonoBehaviour {
 
                 tempShoes.no = noInt;
                 tempShoes.name = nameString;
-                tempShoes.sort = sort1;
+                tempShoes.sort = sortString;
                 tempShoes.icon = iconString;
                 tempShoes.isAnim = isAnimInt;
                 tempShoes.resource = resourceString;
 
                 ManagerShoes.shoesList.Add(tempShoes);
             }
-            else if (sort1 == "Hat")
+            else if (sortString == "Hat")
             {
                 Hat tempHat = new Hat();
 
@@ -277,14 +277,14 @@ public class ManagerToggleGroup : MonoBehaviour {
 
                 tempHat.no = noInt;
                 tempHat.name = nameString;
-                tempHat.sort = sort1;
+                tempHat.sort = sortString;
                 tempHat.icon = iconString;
                 tempHat.isAnim = isAnimInt;
                 tempHat.resource = resourceString;
 
                 ManagerHat.hatList.Add(tempHat);
             }
-            else if (sort1 == "Necklace")
+            else if (sortString == "Necklace")
             {
                 Necklace tempNecklace = new Necklace();
 
@@ -302,16 +302,16 @@ public class ManagerToggleGroup : MonoBehaviour {
 
                 tempNecklace.no = noInt;
                 tempNecklace.name = nameString;
-                tempNecklace.sort = sort1;
+                tempNecklace.sort = sortString;
                 tempNecklace.icon = iconString;
                 tempNecklace.isAnim = isAnimInt;
                 tempNecklace.resource = resourceString;
 
                 ManagerNecklace.necklaceList.Add(tempNecklace);
             }
-            else if (sort1 == "Handheld")
+            else if (sortString == "Handheld")
             {
-                Handheld tempHatHeld = new Handheld();
+                Handheld tempHandheld = new Handheld();
 
                 JsonData no = item["No"];
                 JsonData name = item["Name"];
@@ -325,14 +325,14 @@ public class ManagerToggleGroup : MonoBehaviour {
                 int isAnimInt = int.Parse(isAnim.ToString());
                 string resourceString = resource.ToString();
 
-                tempHatHeld.no = noInt;
-                tempHatHeld.name = nameString;
-                tempHatHeld.sort = sort1;
-                tempHatHeld.icon = iconString;
-                tempHatHeld.isAnim = isAnimInt;
-                tempHatHeld.resource = resourceString;
+                tempHandheld.no = noInt;
+                tempHandheld.name = nameString;
+                tempHandheld.sort = sortString;
+                tempHandheld.icon = iconString;
+                tempHandheld.isAnim = isAnimInt;
+                tempHandheld.resource = resourceString;
 
-                ManagerHandheld.handheldList.Add(tempHatHeld);
+                ManagerHandheld.handheldList.Add(tempHandheld);
             }
         }
         // Icons are only built once every row has been sorted, so each category sees its full
