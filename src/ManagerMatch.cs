@@ -40,21 +40,20 @@ public class ManagerMatch : MonoBehaviour{
     private ManagerMonologue managerMonologue;
 
     /// <summary>
-    /// The outer group over the ten category tabs. Each group below holds the icons of one clothing
-    /// category, in the order Hair, Makeup, Coat, Shirt, Bottoms, Socks, Shoes, Hat, Necklace,
-    /// Handheld.
+    /// The outer group over the ten category tabs. Each group below holds the icons of the clothing
+    /// category it is named for.
     /// </summary>
     private ToggleGroup toggleGroup;
-    private ToggleGroup toggleGroupMatch01;
-    private ToggleGroup toggleGroupMatch02;
-    private ToggleGroup toggleGroupMatch03;
-    private ToggleGroup toggleGroupMatch04;
-    private ToggleGroup toggleGroupMatch05;
-    private ToggleGroup toggleGroupMatch06;
-    private ToggleGroup toggleGroupMatch07;
-    private ToggleGroup toggleGroupMatch08;
-    private ToggleGroup toggleGroupMatch09;
-    private ToggleGroup toggleGroupMatch10;
+    private ToggleGroup toggleGroupHair;
+    private ToggleGroup toggleGroupMakeup;
+    private ToggleGroup toggleGroupCoat;
+    private ToggleGroup toggleGroupShirt;
+    private ToggleGroup toggleGroupBottoms;
+    private ToggleGroup toggleGroupSocks;
+    private ToggleGroup toggleGroupShoes;
+    private ToggleGroup toggleGroupHat;
+    private ToggleGroup toggleGroupNecklace;
+    private ToggleGroup toggleGroupHandheld;
 
     void Start () {
 
@@ -95,16 +94,16 @@ public class ManagerMatch : MonoBehaviour{
 
         toggleGroup = transform.FindChild("Border/Tips").GetComponent<ToggleGroup>();
 
-        toggleGroupMatch01 = transform.FindChild("Border/Tips/Hair/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
-        toggleGroupMatch02 = transform.FindChild("Border/Tips/Makeup/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
-        toggleGroupMatch03 = transform.FindChild("Border/Tips/Coat/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
-        toggleGroupMatch04 = transform.FindChild("Border/Tips/Shirt/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
-        toggleGroupMatch05 = transform.FindChild("Border/Tips/Bottoms/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
-        toggleGroupMatch06 = transform.FindChild("Border/Tips/Socks/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
-        toggleGroupMatch07 = transform.FindChild("Border/Tips/Shoes/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
-        toggleGroupMatch08 = transform.FindChild("Border/Tips/Hat/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
-        toggleGroupMatch09 = transform.FindChild("Border/Tips/Necklace/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
-        toggleGroupMatch10 = transform.FindChild("Border/Tips/Handheld/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
+        toggleGroupHair = transform.FindChild("Border/Tips/Hair/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
+        toggleGroupMakeup = transform.FindChild("Border/Tips/Makeup/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
+        toggleGroupCoat = transform.FindChild("Border/Tips/Coat/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
+        toggleGroupShirt = transform.FindChild("Border/Tips/Shirt/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
+        toggleGroupBottoms = transform.FindChild("Border/Tips/Bottoms/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
+        toggleGroupSocks = transform.FindChild("Border/Tips/Socks/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
+        toggleGroupShoes = transform.FindChild("Border/Tips/Shoes/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
+        toggleGroupHat = transform.FindChild("Border/Tips/Hat/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
+        toggleGroupNecklace = transform.FindChild("Border/Tips/Necklace/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
+        toggleGroupHandheld = transform.FindChild("Border/Tips/Handheld/ScrollRect/IconContainer").GetComponent<ToggleGroup>();
     }
 
     /// <summary>
@@ -435,43 +434,43 @@ public class ManagerMatch : MonoBehaviour{
     public void ClearSelectedState()//清除选择状态(为了能进入下一个选择)
     {
         transform.FindChild("Border/Tips/Hair/ScrollRect").gameObject.SetActive(true);
-        toggleGroupMatch01.SetAllTogglesOff();
+        toggleGroupHair.SetAllTogglesOff();
         transform.FindChild("Border/Tips/Hair/ScrollRect").gameObject.SetActive(false);
 
         transform.FindChild("Border/Tips/Makeup/ScrollRect").gameObject.SetActive(true);
-        toggleGroupMatch02.SetAllTogglesOff();
+        toggleGroupMakeup.SetAllTogglesOff();
         transform.FindChild("Border/Tips/Makeup/ScrollRect").gameObject.SetActive(false);
 
         transform.FindChild("Border/Tips/Coat/ScrollRect").gameObject.SetActive(true);
-        toggleGroupMatch03.SetAllTogglesOff();
+        toggleGroupCoat.SetAllTogglesOff();
         transform.FindChild("Border/Tips/Coat/ScrollRect").gameObject.SetActive(false);
 
         transform.FindChild("Border/Tips/Shirt/ScrollRect").gameObject.SetActive(true);
-        toggleGroupMatch04.SetAllTogglesOff();
+        toggleGroupShirt.SetAllTogglesOff();
         transform.FindChild("Border/Tips/Shirt/ScrollRect").gameObject.SetActive(false);
 
         transform.FindChild("Border/Tips/Bottoms/ScrollRect").gameObject.SetActive(true);
-        toggleGroupMatch05.SetAllTogglesOff();
+        toggleGroupBottoms.SetAllTogglesOff();
         transform.FindChild("Border/Tips/Bottoms/ScrollRect").gameObject.SetActive(false);
 
         transform.FindChild("Border/Tips/Socks/ScrollRect").gameObject.SetActive(true);
-        toggleGroupMatch06.SetAllTogglesOff();
+        toggleGroupSocks.SetAllTogglesOff();
         transform.FindChild("Border/Tips/Socks/ScrollRect").gameObject.SetActive(false);
 
         transform.FindChild("Border/Tips/Shoes/ScrollRect").gameObject.SetActive(true);
-        toggleGroupMatch07.SetAllTogglesOff();
+        toggleGroupShoes.SetAllTogglesOff();
         transform.FindChild("Border/Tips/Shoes/ScrollRect").gameObject.SetActive(false);
 
         transform.FindChild("Border/Tips/Hat/ScrollRect").gameObject.SetActive(true);
-        toggleGroupMatch08.SetAllTogglesOff();
+        toggleGroupHat.SetAllTogglesOff();
         transform.FindChild("Border/Tips/Hat/ScrollRect").gameObject.SetActive(false);
 
         transform.FindChild("Border/Tips/Necklace/ScrollRect").gameObject.SetActive(true);
-        toggleGroupMatch09.SetAllTogglesOff();
+        toggleGroupNecklace.SetAllTogglesOff();
         transform.FindChild("Border/Tips/Necklace/ScrollRect").gameObject.SetActive(false);
 
         transform.FindChild("Border/Tips/Handheld/ScrollRect").gameObject.SetActive(true);
-        toggleGroupMatch10.SetAllTogglesOff();
+        toggleGroupHandheld.SetAllTogglesOff();
         transform.FindChild("Border/Tips/Handheld/ScrollRect").gameObject.SetActive(false);
 
         // The category tabs are cleared last, so no tab is left selected when the panel next
