@@ -199,22 +199,22 @@ public class ControllerGrade : MonoBehaviour
             // Zero stars binds the handler that shows only the retry button; one to three stars
             // bind the one that shows only the continue button.
             TrackEntry trackEntry = skeletonGraphic.AnimationState.SetAnimation(0, "start0", false);
-            trackEntry.Event += TrackEntry_Event;
+            trackEntry.Event += ShowButtonNo;
 
         }else if (starCount == 1) {
 
             TrackEntry trackEntry = skeletonGraphic.AnimationState.SetAnimation(0, "start1", false);
-            trackEntry.Event += TrackEntry_Event02;
+            trackEntry.Event += ShowButtonOk;
 
         }else if (starCount == 2)
         {
             TrackEntry trackEntry = skeletonGraphic.AnimationState.SetAnimation(0, "start2", false);
-            trackEntry.Event += TrackEntry_Event02;
+            trackEntry.Event += ShowButtonOk;
 
         }else if (starCount == 3)
         {
             TrackEntry trackEntry = skeletonGraphic.AnimationState.SetAnimation(0, "start3", false);
-            trackEntry.Event += TrackEntry_Event02;
+            trackEntry.Event += ShowButtonOk;
         }
 
         // The result is recorded at once, before the animation finishes.
@@ -225,7 +225,7 @@ public class ControllerGrade : MonoBehaviour
     /// On the animation's "stop" event, pops in the retry button from a tenth of its size over 0.15
     /// seconds.
     /// </summary>
-    private void TrackEntry_Event(Spine.AnimationState state, int trackIndex, Spine.Event e)
+    private void ShowButtonNo(Spine.AnimationState state, int trackIndex, Spine.Event e)
     {
         if (e.Data.Name == "stop")
         {
@@ -240,7 +240,7 @@ public class ControllerGrade : MonoBehaviour
     /// <summary>
     /// Same pop-in as above, but for the continue button, shown on one or more stars.
     /// </summary>
-    private void TrackEntry_Event02(Spine.AnimationState state, int trackIndex, Spine.Event e)
+    private void ShowButtonOk(Spine.AnimationState state, int trackIndex, Spine.Event e)
     {
         if (e.Data.Name == "stop")
         {
