@@ -253,9 +253,7 @@ public class ManagerMonologue : MonoBehaviour {
             {
                 buttonTip.gameObject.SetActive(false);
                 buttonTip.gameObject.transform.localScale = new Vector3(1, 1, 1);
-                return;
             });
-            return;
         });
 
         controllerQuit = transform.parent.GetComponent<ControllerQuit>();
@@ -263,7 +261,6 @@ public class ManagerMonologue : MonoBehaviour {
         // Quitting is delegated to the parent's ControllerQuit, which owns the dialog.
         buttonExit.onClick.AddListener(() => {
             controllerQuit.PopupDialogQuit();
-            return;
         });
 
         // Three star objects per chapter button, lit left to right by SetStarState. They must be
